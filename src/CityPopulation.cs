@@ -20,10 +20,9 @@ public class CityPopulation : PlayerHealth {
     }
 
     /// <summary>
-    /// Hides the base method rather than overriding it, so the flag is restored only when called
-    /// through a CityPopulation reference.
+    /// Restores the flag, also when called through a PlayerHealth reference.
     /// </summary>
-    public new void RepairBlock()
+    public override void RepairBlock()
     {
         base.RepairBlock();
         cityController.existingPopCenter = true;

@@ -21,10 +21,9 @@ public class CityPower : PlayerHealth {
     }
 
     /// <summary>
-    /// Hides the base method rather than overriding it; calling it through PlayerHealth does not
-    /// restore existingPowerCenter.
+    /// Restores existingPowerCenter, also when called through PlayerHealth.
     /// </summary>
-    public new void RepairBlock()
+    public override void RepairBlock()
     {
         base.RepairBlock();
         cityController.existingPowerCenter = true;

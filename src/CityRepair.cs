@@ -22,10 +22,9 @@ public class CityRepair : PlayerHealth {
 
 
     /// <summary>
-    /// Hides the base method rather than overriding it; calling it through PlayerHealth does not
-    /// restore the flag.
+    /// Restores the flag, also when called through PlayerHealth.
     /// </summary>
-    public new void RepairBlock()
+    public override void RepairBlock()
     {
         base.RepairBlock();
         cityController.existingRepairCenter = true;

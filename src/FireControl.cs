@@ -139,10 +139,9 @@ public class FireControl : PlayerHealth {
     }
 
     /// <summary>
-    /// Hides the base method rather than overriding it, so existingTurret is restored only when
-    /// called on a FireControl reference.
+    /// Restores existingTurret, also when called through a PlayerHealth reference.
     /// </summary>
-    public new void RepairBlock()
+    public override void RepairBlock()
     {
         base.RepairBlock();
         cityController.existingTurret = true;

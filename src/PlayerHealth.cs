@@ -42,7 +42,7 @@ public class PlayerHealth : MonoBehaviour
 		GetComponent<Collider2D> ().enabled = health > 0;
 	}
 
-	public void RepairBlock ()
+	public virtual void RepairBlock ()
 	{
 		health = 100;
 		UpdateHealth ();

@@ -57,4 +57,22 @@ public abstract class GameTest
 	{
 		return Find<Text> (name).text;
 	}
+
+	// What LevelController does two seconds after a day's last wave.
+	protected static void OpenMaintenance ()
+	{
+		GameObject maintenance = Host.Find ("Maintenance");
+		maintenance.SetActive (true);
+		maintenance.GetComponent<MaintenancePanel> ().OpenMaintPanel ();
+		Host.Frame (0.02f);
+	}
+
+	protected static void RuinAllCities ()
+	{
+		foreach (CityController city in ActionController.instance.cityControllers) {
+			city.repairCenter.TakeDamage (100);
+			city.powerCenter.TakeDamage (100);
+			city.popCenter.TakeDamage (100);
+		}
+	}
 }

@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// Faults seen in play, each mended in place.
+public class FaultTests : GameTest
+{
+	[Fact]
+	public void RebuildingATurretLetsItFireAgain ()
+	{
+		Load ("Action");
+		CityController city = Find<CityController> ("City 1");
+		city.fireControl.TakeDamage (100);
+		Assert.False (city.existingTurret);
+		StatsTracker.instance.levelScore = 1000;
+		OpenMaintenance ();
+		Click ("Repair Turret 1");
+		Assert.True (city.existingTurret);
+		city.powerLevel = 10;
+		Assert.True (city.fireControl.nextFire == 0);
+		Hold (KeyCode.Q, 0.1f);
+		Assert.True (city.fireControl.nextFire > 0);
+	}
+}
