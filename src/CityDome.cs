@@ -24,7 +24,7 @@ public class CityDome : PlayerHealth {
         // ground pass through without damage.
         if (other.tag == "Bullet" || other.tag == "FlakShell")
         {
-            Destroy(other);
+            Destroy(other.gameObject);
         }
         else if(other.tag == "Flak" || other.tag == "LaserBolt" || other.tag == "Ground")
         {

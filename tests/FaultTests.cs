@@ -23,4 +23,14 @@ public class FaultTests : GameTest
 		Hold (KeyCode.Q, 0.1f);
 		Assert.True (city.fireControl.nextFire > 0);
 	}
+
+	[Fact]
+	public void TheDomeDestroysAPlayerBulletThatReachesIt ()
+	{
+		Load ("Action");
+		GameObject bullet = (GameObject)UnityEngine.Object.Instantiate (ActionController.instance.projectiles [0], new Vector2 (0, -2.5f), Quaternion.identity);
+		bullet.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, -5);
+		Run (0.5f);
+		Assert.True (bullet == null);
+	}
 }
