@@ -71,12 +71,16 @@ public class GameController : MonoBehaviour
 	{
 		if (LevelController.instance)
 		{
-			// The statsSent flag makes the submission happen once per GameController, and that
-			// object survives scene loads, so it does not reset on a new game.
+			// The statsSent flag makes the submission happen once per game; this object survives
+			// scene loads, so the flag resets once a new game has cities again.
 			if (LevelController.instance.citiesLeft == 0 && statsSent == false)
 			{
 				statsSent = true;
 				SendStats ();
+			}
+			else if (LevelController.instance.citiesLeft > 0)
+			{
+				statsSent = false;
 			}
 		}
 	}

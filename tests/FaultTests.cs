@@ -33,4 +33,27 @@ public class FaultTests : GameTest
 		Run (0.5f);
 		Assert.True (bullet == null);
 	}
+
+	[Fact]
+	public void StatisticsAreSentAgainForTheGameAfterRestart ()
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter ();
+		Console.SetOut (log);
+		try {
+			Load ("Menu");
+			Click ("Start Game");
+			Run (0.1f);
+			RuinAllCities ();
+			Run (3);
+			Click ("Restart");
+			Run (0.1f);
+			Assert.Equal (3, LevelController.instance.citiesLeft);
+			RuinAllCities ();
+			Run (3);
+		} finally {
+			Console.SetOut (console);
+		}
+		Assert.Equal (2, Regex.Matches (log.ToString (), "Final Day").Count);
+	}
 }
