@@ -70,8 +70,8 @@ public class CityPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only ever sets the flags true. anyRepairExists lets a destroyed repair center be rebuilt
-	/// from another city's center.
+	/// Only sets the flags true; MaintenancePanel.UpdatePanel1 clears anyRepairExists first.
+	/// anyRepairExists lets a destroyed repair center be rebuilt from another city's center.
 	/// </summary>
 	public void CheckRepairCenter ()
 	{

@@ -51,6 +51,7 @@ public class MaintenancePanel : MonoBehaviour {
 
         // Every repair center is checked before any city panel updates, so each panel sees the
         // final repair state.
+        anyRepairExists = false;
         foreach (CityPanel x in cityPanels)
         {
             x.CheckRepairCenter();

@@ -56,4 +56,19 @@ public class FaultTests : GameTest
 		}
 		Assert.Equal (2, Regex.Matches (log.ToString (), "Final Day").Count);
 	}
+
+	[Fact]
+	public void WithNoRepairCenterLeftNoneCanBeRebuilt ()
+	{
+		Load ("Action");
+		StatsTracker.instance.levelScore = 5000;
+		OpenMaintenance ();
+		Click ("Start Next Day");
+		foreach (CityController city in ActionController.instance.cityControllers) {
+			city.repairCenter.TakeDamage (100);
+		}
+		OpenMaintenance ();
+		Assert.Equal ("Can't Rebuild", TextOf ("Repair Repair 1"));
+		Assert.False (Button ("Repair Repair 1").interactable);
+	}
 }
