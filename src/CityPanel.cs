@@ -349,12 +349,11 @@ public class CityPanel : MonoBehaviour
 		// on would be gone.
 		cityBlock.RepairBlock ();
 		
-		UpdatePanel ();
-		
 		// Funds are deducted without a check; the button was only enabled when they sufficed.
 		ActionController.instance.SpendFunds (cost);
 		
-		maintenancePanel.UpdateFunds ();
+		// Every city's buttons are refreshed against the remaining funds.
+		maintenancePanel.UpdatePanel1 ();
 	}
 
 }

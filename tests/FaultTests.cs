@@ -71,4 +71,19 @@ public class FaultTests : GameTest
 		Assert.Equal ("Can't Rebuild", TextOf ("Repair Repair 1"));
 		Assert.False (Button ("Repair Repair 1").interactable);
 	}
+
+	[Fact]
+	public void ARepairRefreshesEveryCityPanelAfterSpending ()
+	{
+		Load ("Action");
+		CityController[] cities = ActionController.instance.cityControllers;
+		cities [0].popCenter.TakeDamage (50);
+		cities [1].popCenter.TakeDamage (50);
+		StatsTracker.instance.levelScore = 60;
+		OpenMaintenance ();
+		Assert.True (Button ("Repair Pop 2").interactable);
+		Click ("Repair Pop 1");
+		Assert.Equal (10, StatsTracker.instance.levelScore);
+		Assert.False (Button ("Repair Pop 2").interactable);
+	}
 }
