@@ -55,8 +55,8 @@ public class GameOverPanel : MonoBehaviour
 		int destroyedPercent = 0; //just in case
 		if (maxPossible > 0)
 		{
-			// Integer division truncates before rounding, e.g. 2 of 3 gives 200/3 = 66, not 67.
-			destroyedPercent = Mathf.RoundToInt(100 * destroyed / maxPossible);
+			// The real quotient is rounded, e.g. 2 of 3 gives 67.
+			destroyedPercent = Mathf.RoundToInt(100f * destroyed / maxPossible);
 		}
 		destroyedText.text = "Total Destruction:\n" + destroyedPercent + "%";
 		

@@ -86,4 +86,17 @@ public class FaultTests : GameTest
 		Assert.Equal (10, StatsTracker.instance.levelScore);
 		Assert.False (Button ("Repair Pop 2").interactable);
 	}
+
+	[Fact]
+	public void TheDestructionPercentIsRounded ()
+	{
+		Load ("Action");
+		StatsTracker.instance.totalRoids = 3;
+		StatsTracker.instance.roidsDestroyed = 2;
+		GameObject gameOver = Host.Find ("GameOver");
+		gameOver.SetActive (true);
+		gameOver.GetComponent<GameOverPanel> ().UpdatePanel ();
+		Assert.Equal ("Total Destruction:\n67%", TextOf ("GameOver Destruction"));
+		Assert.Equal (67, StatsTracker.instance.DestroyedPercent ());
+	}
 }
