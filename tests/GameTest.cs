@@ -1,4 +1,5 @@
 // Drives the scenes that example/Scenes.cs builds, as a player would, through the engine stand-in.
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,7 +13,7 @@ public abstract class GameTest
 	{
 		Scenes.Register ();
 		Host.Reset ();
-		Random.InitState (7);
+		UnityEngine.Random.InitState (7);
 	}
 
 	protected static void Load (string scene)
@@ -26,6 +27,14 @@ public abstract class GameTest
 		for (int frame = Mathf.RoundToInt (seconds / 0.02f); frame > 0; frame--) {
 			Host.Frame (0.02f);
 		}
+	}
+
+	protected static void RunUntil (Func<bool> done, float seconds)
+	{
+		for (int frame = Mathf.RoundToInt (seconds / 0.02f); frame > 0 && !done (); frame--) {
+			Host.Frame (0.02f);
+		}
+		Assert.True (done (), "not reached in " + seconds + " s");
 	}
 
 	protected static void Hold (KeyCode key, float seconds)
@@ -53,6 +62,16 @@ public abstract class GameTest
 		return Host.Find (name).GetComponent<T> ();
 	}
 
+	protected static int Count (string name)
+	{
+		return Host.Objects.Count (go => go.name == name);
+	}
+
+	protected static GameObject Spawn (GameObject prefab, float x, float y)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate (prefab, new Vector2 (x, y), Quaternion.identity);
+	}
+
 	protected static string TextOf (string name)
 	{
 		return Find<Text> (name).text;
@@ -75,4 +94,17 @@ public abstract class GameTest
 			city.popCenter.TakeDamage (100);
 		}
 	}
+
+	// The music track that the Music animator plays.
+	protected static string Track ()
+	{
+		int playing = Host.Find ("Music").GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).shortNameHash;
+		return new[] { "bg1", "bg2", "bg3", "bg4", "bg5" }.FirstOrDefault (track => Animator.StringToHash (track) == playing);
+	}
+}
+
+public class FloatTolerance : System.Collections.Generic.IEqualityComparer<float>
+{
+	public bool Equals (float a, float b) => System.Math.Abs (a - b) < 0.0001f;
+	public int GetHashCode (float value) => 0;
 }
