@@ -120,7 +120,7 @@ public class RuleTests : GameTest
 		Assert.Equal ("Remains of Aurora", TextOf ("City 1 Name"));
 		Assert.Equal ("Borealis", TextOf ("City 2 Name"));
 		Assert.Equal (0, Cities [0].cityDome.health);
-		Assert.Single (TextOf ("Console").Split ('\n').Where (line => line.EndsWith ("is in ruins!")));
+		Assert.Single (TextOf ("Console").Split ('\n'), line => line.EndsWith ("is in ruins!"));
 	}
 
 	[Fact]
@@ -213,7 +213,7 @@ public class RuleTests : GameTest
 		Load ("Action");
 		Spawn (LevelController.instance.scanner, 0, 0);
 		RunUntil (() => Cities.Any (city => city.cityDome.health == 0), 70);
-		Assert.Single (Cities.Where (city => city.cityDome.health == 0));
+		Assert.Single (Cities, city => city.cityDome.health == 0);
 		Assert.Contains ("Dome destroyed", TextOf ("Console"));
 	}
 
