@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -37,10 +35,7 @@ public class FaultTests : GameTest
 	[Fact]
 	public void StatisticsAreSentAgainForTheGameAfterRestart ()
 	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter ();
-		Console.SetOut (log);
-		try {
+		string log = Logged (() => {
 			Load ("Menu");
 			Click ("Start Game");
 			Run (0.1f);
@@ -51,10 +46,8 @@ public class FaultTests : GameTest
 			Assert.Equal (3, LevelController.instance.citiesLeft);
 			RuinAllCities ();
 			Run (3);
-		} finally {
-			Console.SetOut (console);
-		}
-		Assert.Equal (2, Regex.Matches (log.ToString (), "Final Day").Count);
+		});
+		Assert.Equal (2, Regex.Matches (log, "Final Day").Count);
 	}
 
 	[Fact]

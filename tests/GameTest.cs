@@ -1,5 +1,6 @@
 // Drives the scenes that example/Scenes.cs builds, as a player would, through the engine stand-in.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,6 +36,20 @@ public abstract class GameTest
 			Host.Frame (0.02f);
 		}
 		Assert.True (done (), "not reached in " + seconds + " s");
+	}
+
+	// What the game writes to the log (the statistics stand-in) while it plays.
+	protected static string Logged (Action play)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter ();
+		Console.SetOut (log);
+		try {
+			play ();
+		} finally {
+			Console.SetOut (console);
+		}
+		return log.ToString ();
 	}
 
 	protected static void Hold (KeyCode key, float seconds)

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -160,20 +158,15 @@ public class JobTests : GameTest
 	[Fact]
 	public void TheLastCityFallingShowsTheGameOverPanelSendsStatisticsAndRestartStartsAgain ()
 	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter ();
-		Console.SetOut (log);
-		try {
+		string log = Logged (() => {
 			Load ("Action");
 			StatsTracker.instance.totalRoids = 4;
 			StatsTracker.instance.roidsDestroyed = 1;
 			RuinAllCities ();
 			Run (2.1f);
-		} finally {
-			Console.SetOut (console);
-		}
-		Assert.Equal (1, log.ToString ().Split ('\n').Count (line => line.Contains ("Final Day = 1")));
-		Assert.Contains ("Statistic submitted: % Destruction = 25", log.ToString ());
+		});
+		Assert.Equal (1, log.Split ('\n').Count (line => line.Contains ("Final Day = 1")));
+		Assert.Contains ("Statistic submitted: % Destruction = 25", log);
 		Assert.Contains ("survived 1 days", TextOf ("GameOver Day"));
 		Assert.Contains ("destroy 1 of them", TextOf ("GameOver Rocks"));
 		Assert.Equal ("Total Destruction:\n25%", TextOf ("GameOver Destruction"));
