@@ -90,7 +90,7 @@ public class AlienScanner : MonoBehaviour
 			Destroy (gameObject);
 		}
 
-		// The beam is re-enabled each frame of the final pass until BeamHit clears stillShooting.
+		// The beam is re-enabled each frame of the final pass until BeamHit or BlowUp clears stillShooting.
 		if (pass == 4 && stillShooting) {
 			beam.SetActive (true);
 		}
@@ -134,12 +134,14 @@ public class AlienScanner : MonoBehaviour
 			col.enabled = false ;
 		}
 		myCollider2.enabled = false;
+		beamCollider.enabled = false;
 		
 		//Animate explosion
 		animator.SetTrigger ("explode");
 		
 		//Flag it so shouldn't be doing anything
 		stillExists = false;
+		stillShooting = false;
 		
 		//Audio
 		audioSource.clip = boomSounds [Random.Range (0, boomSounds.Length)];
