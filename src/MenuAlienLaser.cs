@@ -29,9 +29,9 @@ public class MenuAlienLaser : MonoBehaviour {
         startLoc = new Vector2(transform.position.x, transform.position.y);
         endLoc = new Vector2(Random.Range(-landingRange, landingRange), landingY);
 
-        Vector2 roidAngle = endLoc - startLoc;
+        Vector2 dir = endLoc - startLoc;
         // Subtracting 180 turns the sprite to face along its path, the same way the turret does.
-        float angle = Mathf.Atan2(roidAngle.y, roidAngle.x) * Mathf.Rad2Deg - 180;
+        float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 180;
         rb2D.MoveRotation(angle);
 
 
