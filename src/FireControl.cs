@@ -66,16 +66,16 @@ public class FireControl : PlayerHealth {
             Vector2 bulletAngle = (reticle.transform.position - cannonMuzzle.transform.position);
             //This handles the new bullet's spawn and trajectory, and fire rate changes based on which power is selected
             GameObject newBullet = Instantiate(projectile, cannonMuzzle.transform.position, Quaternion.identity) as GameObject;
-            Rigidbody2D newBulletRamBod = newBullet.GetComponent<Rigidbody2D>();
+            Rigidbody2D newBulletRigidbody = newBullet.GetComponent<Rigidbody2D>();
 
             if (projectile.tag == "LaserBolt")
             {
-                newBulletRamBod.velocity = bulletAngle.normalized * GameController.instance.projectileSpeedLaser;
+                newBulletRigidbody.velocity = bulletAngle.normalized * GameController.instance.projectileSpeedLaser;
                 nextFire = Time.time + GameController.instance.fireRateLaser;
             }
             else
             {
-                newBulletRamBod.velocity = bulletAngle.normalized * GameController.instance.projectileSpeedCannon;
+                newBulletRigidbody.velocity = bulletAngle.normalized * GameController.instance.projectileSpeedCannon;
                 nextFire = Time.time + GameController.instance.fireRateCannon;
             }
             newBullet.transform.rotation = turretBall.transform.rotation; //maintain the same rotation angle as turret
