@@ -248,7 +248,7 @@ public class LevelController : MonoBehaviour
             if (dice < chanceBigRoid) {
                 Vector2 roidDrop = new Vector2 (Random.Range (-fallingSpawnRange, fallingSpawnRange), fallingSpawnHeight);
                 GameObject newRoid = Instantiate (bigRoid, roidDrop, Quaternion.identity) as GameObject;
-                newRoid.GetComponent<SimpleRoid> ().roidAngle = Random.Range (-20, 20); ;
+                newRoid.GetComponent<SimpleRoid> ().roidAngle = Random.Range (-20, 20);
                 
             } else {
                 Vector2 roidDrop = new Vector2 (Random.Range (-fallingSpawnRange, fallingSpawnRange), fallingSpawnHeight);
