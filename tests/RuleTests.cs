@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The game rules that play rests on.
 public class RuleTests : GameTest
 {
 	CityController[] Cities {

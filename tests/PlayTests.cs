@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test for each job the game offers, driven as a player would.
-public class JobTests : GameTest
+// One test for each thing the player can do, driven as a player would.
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void MenuShootersFlyAndFireThenStartGameOpensTheActionScene ()

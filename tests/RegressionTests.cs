@@ -2,8 +2,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Faults seen in play, each mended in place.
-public class FaultTests : GameTest
+// Faults once seen in play, so that they stay mended.
+public class RegressionTests : GameTest
 {
 	[Fact]
 	public void RebuildingATurretLetsItFireAgain ()
